@@ -1,0 +1,29 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Object = UnityEngine.Object;
+
+#pragma warning disable 618, 1591
+
+[Serializable]
+public class WheelColliderSync : MonoBehaviour
+{
+    private WheelCollider TyreWheelCollider;
+
+    public GameObject TyreWheelColliderGameObject;
+
+    public WheelColliderSync()
+    {
+    }
+
+    public virtual void Start()
+    {
+        TyreWheelCollider = (WheelCollider)TyreWheelColliderGameObject.GetComponent(typeof(WheelCollider));
+    }
+
+    public virtual void Update()
+    {
+        transform.Rotate(TyreWheelCollider.rpm / 60 * 360 * Time.deltaTime, 0f, 0f);
+        transform.position = TyreWheelColliderGameObject.transform.position - TyreWheelColliderGameObject.transform.up * TyreWheelCollider.suspensionDistance;
+    }
+}
