@@ -26,6 +26,7 @@ public class MainMenuUI : MonoBehaviour
             PlayerPrefs.SetInt("ShowHelp", 0);
         }
         InitSounds();
+        InitNameController();
     }
     public virtual void InitSounds()
     {

@@ -101,10 +101,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = seconds * Time.timeScale;
 			time += Time.deltaTime;
-			var starting = scripts.Where(s => !started.Contains(s) && s.gameObject.activeInHierarchy).ToList();
-			started.UnionWith(starting);
-			foreach (var s in starting) Call(s, "Awake");
-			foreach (var s in starting) Call(s, "Start");
+			StartScripts();
 			foreach (var s in Running()) Call(s, "FixedUpdate");
 			foreach (var s in Running()) Call(s, "Update");
 			RunInvokes();
@@ -115,7 +112,17 @@ namespace UnityEngine
 				var next = pendingScene;
 				pendingScene = null;
 				LoadScene(next);
+				StartScripts();
 			}
+		}
+
+		// Awake, then Start, once for each script on an active object, in the order they were added.
+		static void StartScripts()
+		{
+			var starting = scripts.Where(s => !started.Contains(s) && s.gameObject.activeInHierarchy).ToList();
+			started.UnionWith(starting);
+			foreach (var s in starting) Call(s, "Awake");
+			foreach (var s in starting) Call(s, "Start");
 		}
 
 		static List<MonoBehaviour> Running() =>
@@ -156,6 +163,20 @@ namespace UnityEngine
 			return received;
 		}
 
+		// The host's message with a typed value: the text becomes the receiving method's parameter type
+		// (int, float, bool, string, or the GameObject of that name).
+		public static bool SendText(GameObject target, string method, string text) =>
+			Send(target, method, new TextValue { text = text }, true, true);
+
+		class TextValue
+		{
+			public string text;
+
+			public object As(Type type) => type == typeof(GameObject)
+				? objects.FirstOrDefault(o => o.name == text)
+				: Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		static bool Call(MonoBehaviour script, string method, object value = null, bool hasValue = false)
 		{
 			MethodInfo found = null;
@@ -165,7 +186,9 @@ namespace UnityEngine
 			if (found == null) return false;
 			try
 			{
-				found.Invoke(script, found.GetParameters().Length == 0 ? null : new[] { value });
+				var parameters = found.GetParameters();
+				if (value is TextValue typed && parameters.Length == 1) value = typed.As(parameters[0].ParameterType);
+				found.Invoke(script, parameters.Length == 0 ? null : new[] { value });
 			}
 			catch (TargetInvocationException e)
 			{

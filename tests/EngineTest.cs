@@ -8,7 +8,15 @@ public abstract class EngineTest
 {
 	protected EngineTest() => EngineLoop.Reset();
 
-	protected static T Add<T>(GameObject gameObject) where T : Component => (T)gameObject.AddComponent(typeof(T));
+	protected static T Add<T>(GameObject gameObject) where T : Component => Scenes.Add<T>(gameObject);
+
+	protected static GameObject Obj(string name) => Host.Find(name);
+	protected static bool Active(string name) => Host.Find(name).activeSelf;
+	protected static string Text(string name) => Host.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+	protected static void Run(params string[] commands)
+	{
+		foreach (var command in commands) Host.Execute(command);
+	}
 
 	protected static void Frames(int count, float seconds = 0.02f)
 	{
