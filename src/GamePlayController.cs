@@ -301,8 +301,8 @@ public class GamePlayController : MonoBehaviour
 	public virtual void GameOver ()
 	{
 		GameOverController.SetActive(true);		
-		// FinalGameComplete also shows the complete panel and may advance lockFrom.
-		Invoke("FinalGameComplete", 1);
+		GameObject.Find("AdInitializer").SendMessage("ShowGameFaillScreenAddNonStatic");	
+		Time.timeScale = .000001f;
 	}
 
 	public virtual void OutOfFuel ()

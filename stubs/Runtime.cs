@@ -54,6 +54,7 @@ namespace UnityEngine
 		}
 
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		static readonly HashSet<MonoBehaviour> awake = new HashSet<MonoBehaviour>();
 		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
@@ -116,13 +117,19 @@ namespace UnityEngine
 			}
 		}
 
-		// Awake, then Start, once for each script on an active object, in the order they were added.
+		// Awake, then Start, once for each script on an active object, in the order they were added. A
+		// script whose object another Start hides waits for its Start until the object is active again.
 		static void StartScripts()
 		{
-			var starting = scripts.Where(s => !started.Contains(s) && s.gameObject.activeInHierarchy).ToList();
-			started.UnionWith(starting);
-			foreach (var s in starting) Call(s, "Awake");
-			foreach (var s in starting) Call(s, "Start");
+			var waking = scripts.Where(s => !awake.Contains(s) && s.gameObject.activeInHierarchy).ToList();
+			awake.UnionWith(waking);
+			foreach (var s in waking) Call(s, "Awake");
+			foreach (var s in scripts.Where(s => awake.Contains(s) && !started.Contains(s)).ToList())
+			{
+				if (!s.gameObject.activeInHierarchy) continue;
+				started.Add(s);
+				Call(s, "Start");
+			}
 		}
 
 		static List<MonoBehaviour> Running() =>
@@ -146,6 +153,7 @@ namespace UnityEngine
 		internal static void Forget(MonoBehaviour script)
 		{
 			scripts.Remove(script);
+			awake.Remove(script);
 			started.Remove(script);
 			invokes.RemoveAll(i => i.script == script);
 		}

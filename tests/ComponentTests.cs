@@ -100,4 +100,15 @@ public class ComponentTests : EngineTest
 		new GameConstants().ResetAll();
 		Assert.Equal(0, PlayerPrefs.GetInt("FirstTime"));
 	}
+
+	[Fact]
+	public void HerdDrawsItsRoamingAreaAsABlueWireCube()
+	{
+		var herd = Add<HerdSimController>(new GameObject("Herd"));
+		herd.transform.position = new Vector3(1, 0, 2);
+		herd._roamingArea = new Vector3(5, 1, 5);
+		var drawn = Output(() => herd.gameObject.SendMessage("OnDrawGizmos"));
+		Assert.Contains("wire cube at (1, 0, 2) of size (10, 2, 10)", drawn);
+		Assert.Equal(Color.blue, Gizmos.color);
+	}
 }

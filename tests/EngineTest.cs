@@ -13,6 +13,22 @@ public abstract class EngineTest
 	protected static GameObject Obj(string name) => Host.Find(name);
 	protected static bool Active(string name) => Host.Find(name).activeSelf;
 	protected static string Text(string name) => Host.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+	protected static string Output(System.Action action)
+	{
+		var output = new System.IO.StringWriter();
+		var console = System.Console.Out;
+		System.Console.SetOut(output);
+		try { action(); }
+		finally { System.Console.SetOut(console); }
+		return output.ToString();
+	}
+
+	protected static void StartLevel(string scene, int level)
+	{
+		PlayerPrefs.SetInt("LevelNo", level);
+		Host.Start(scene);
+	}
+
 	protected static void Run(params string[] commands)
 	{
 		foreach (var command in commands) Host.Execute(command);

@@ -87,6 +87,7 @@ public class MenuTests : EngineTest
 		Assert.True(Active("Setting"));
 		Run("send MainMenu BackClick");
 		Assert.False(Active("Setting"));
+		Assert.Contains("https://play.google.com/store/apps/developer?id=Sample+Studio", Output(() => Run("send MainMenu MoreAppsClicked")));
 		Run("send MainMenu Quit");
 		Assert.True(EngineLoop.QuitRequested);
 

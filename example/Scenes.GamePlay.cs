@@ -1,0 +1,303 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// The farming scene: ten levels, one mission each, with the machines, zones and panels they use.
+public static partial class Scenes
+{
+	static GameObject Body(string name, string tag, GameObject parent = null, bool rigid = false)
+	{
+		var body = Obj(name, parent);
+		body.tag = tag;
+		Add<Collider>(body);
+		if (rigid) Add<Rigidbody>(body);
+		return body;
+	}
+
+	static Transform Spot(string name, float x, float z)
+	{
+		var spot = Obj(name).transform;
+		spot.position = new Vector3(x, 0, z);
+		return spot;
+	}
+
+	// A crop the machines meet: its first child is the plant, with parts that animate or take a material.
+	static void Crops(GameObject group, string tag, int count, bool sprout = false)
+	{
+		for (int i = 1; i <= count; i++)
+		{
+			var plant = Obj(tag + i + "Plant", Body(tag + i, tag, group), !sprout);
+			for (int part = 0; part < (sprout ? 0 : 4); part++)
+			{
+				var piece = Obj(tag + i + "Part" + part, plant);
+				Add<Animation>(piece);
+				Add<Renderer>(piece);
+			}
+		}
+	}
+
+	static void GamePlay()
+	{
+		var gc = New<GamePlayController>("GamePlay");
+		New<AdInitializer>("AdInitializer");
+		gc.GameSounds = Sounds();
+		gc.aListener = Listener();
+		gc.loading = Obj("Loading");
+		gc.ObjectiveText = New<Text>("ObjectiveText");
+		gc.UserNameText = New<TextMesh>("UserNameText");
+		gc.GameCompleteController = Obj("GameComplete");
+		gc.GameOverController = Obj("GameOverPanel");
+		gc.PausedController = Obj("Paused");
+		gc.OutOfFuelController = Obj("OutOfFuel");
+		gc.HarvestMenu = Obj("HarvestMenu");
+		gc.HarvestStat = Obj("HarvestStat");
+		gc.tralliParticle = Obj("TralliParticle");
+		gc.truckAnimals = Obj("TruckAnimals");
+		gc.truckAssets = Obj("TruckAssets");
+		gc.truckWheatBags = Obj("TruckWheatBags");
+		gc.ShadePositionForWheat = Obj("ShadeForWheat");
+		gc.ThreshorPositionForWheat = Spot("ThreshorForWheat", 40, 10);
+		gc.CutterPositionForWheat = Spot("CutterForWheat", 40, 14);
+		gc.BlackOut = New<BlackOutControll>("BlackOut").gameObject;
+		gc.BlackOut.SetActive(false);
+
+		var flags = new[] { "doesCultivates", "doesHull", "dropWheatStorageHouse", "doesDrill", "animalsTransport",
+			"doesWater", "doesSpray", "assetsTransport", "cultivateAndStore", "wheatTransport" };
+		gc.Levels = new LevelInfo[10];
+		for (int i = 0; i < 10; i++)
+		{
+			var level = gc.Levels[i] = new LevelInfo
+			{
+				Field = Obj("Field" + i), Crops = Obj("Crops" + i), EmptyCrops = Obj("EmptyCrops" + i),
+				MudGreenCrops = Obj("MudGreenCrops" + i), GreenCrops = Obj("GreenCrops" + i),
+				playerPosition = Spot("PlayerPosition" + i, i, 0), LevelText = "Level " + (i + 1),
+				MinCropsToCultivate = 2, MinHullTime = 3, MinCropsToDrill = 2, MinCropsToWater = 2, MinCropsToSpray = 2,
+			};
+			typeof(LevelInfo).GetField(flags[i]).SetValue(level, true);
+		}
+		Crops(gc.Levels[0].Crops, "Crop", 3);
+		Crops(gc.Levels[3].EmptyCrops, "DrillCrop", 3, sprout: true);
+		Crops(gc.Levels[5].MudGreenCrops, "WaterCrop", 3);
+		Crops(gc.Levels[6].GreenCrops, "SprayCrop", 3);
+
+		// The vehicles: the tractor with its trolley and attacher, the harvester with its cutter and pipe.
+		var machines = Obj("Machines");
+		var mainCamera = Obj("MainCamera");
+		var driveControlls = Obj("DriveControlls");
+		gc.Tractor = Obj("Tractor");
+		gc.VehiclesController = Add<CarMain>(gc.Tractor);
+		var fuel = Add<FuelConsumption>(gc.Tractor);
+		fuel.gController = gc;
+		fuel.FuelText = New<Text>("FuelText");
+		fuel.Fuel = 1;
+		var handler = Add<TracterHandler>(gc.Tractor);
+		handler.gController = gc;
+		handler.FuelText = New<Text>("TractorFuelText");
+		handler.Fuel = 1;
+		var attacher = Body("TAttacher", "TAttacher", gc.Tractor);
+		Clips(attacher, "HullUpAnim", "HullDownAnim", "DrillUpAnim", "DrillDownAnim");
+		gc.TractorTralli = Body("TractorTralli", "TractorTralli", null, rigid: true);
+		gc.Tralli = Body("Tralli", "tralliBody", null, rigid: true);
+		var tralliWheat = New<Renderer>("TralliWheat", gc.Tralli).gameObject;
+		var tralliMan = Obj("TractorTralliMan");
+		foreach (var side in new[] { "LeftArrow", "RightArrow" })
+		{
+			var arrow = New<ArrowControl>(side, driveControlls);
+			arrow.InputController = gc.Tractor;
+			arrow.DestinValue = side == "LeftArrow" ? -1 : 1;
+		}
+		Host.Find("LeftArrow").GetComponent<ArrowControl>().TheOtherArrow = Host.Find("RightArrow");
+		Host.Find("RightArrow").GetComponent<ArrowControl>().TheOtherArrow = Host.Find("LeftArrow");
+
+		var statusControll = Obj("StatusControll");
+		var statusBar = New<Image>("StatusBar", statusControll).gameObject;
+		var close = Obj("Close");
+		var open = Obj("Open");
+
+		gc.Threshor = Obj("Harvester");
+		var cutterAttacher = Body("CutterAttacher", "CutterAttacher", gc.Threshor);
+		Clips(cutterAttacher, "CutterUpAnim", "CutterDownAnim");
+		var cutter = New<CropCutter>("HCutter", machines);
+		gc.Cutter = cutter.gameObject;
+		Add<Rigidbody>(gc.Cutter);
+		cutter.gController = gc;
+		cutter.Attacher = cutterAttacher;
+		cutter.Machines = machines;
+		cutter.HCutter = gc.Cutter;
+		cutter.cutter = Obj("CutterBlades", gc.Cutter);
+		Clips(cutter.cutter, "CutterRotating");
+		cutter.CutterButton = Obj("CutterButton");
+		cutter.CutterupDown = Obj("CutterUpDownButton");
+		cutter.PipeButton = Obj("PipeButton");
+		cutter.Particl = Obj("CutterParticle");
+		cutter.statusHelpArrow = Obj("StatusHelpArrow");
+		cutter.close = close;
+		cutter.open = open;
+		cutter.statusBar = statusBar;
+		cutter.statusControll = statusControll;
+		var pipe = New<PipeController>("Pipe", gc.Threshor);
+		cutter.Pipe = pipe.gameObject;
+		Clips(cutter.Pipe, "HPipeOutAnim", "HPipeInAnim");
+		pipe.cropCutterController = cutter;
+		pipe.totalWheat = 100;
+		pipe.Particlup = Obj("PipeParticle", cutter.Pipe);
+		pipe.TralliWheatStatusBg = Obj("TralliWheatStatusBg");
+		pipe.TralliWheatStatus = Obj("TralliWheatStatus", pipe.TralliWheatStatusBg);
+		pipe.TralliWheat = tralliWheat;
+
+		// The tractor's machines, each waiting for the tractor's attacher in its trigger.
+		var hull = New<HullMachineController>("HullMachine", machines);
+		Add<Rigidbody>(hull.gameObject);
+		hull.HullMachine = hull.gameObject;
+		hull.HullAttacher = attacher;
+		hull.HullConnector = Obj("HullConnector", attacher);
+		hull.Machines = machines;
+		hull.gController = gc;
+		hull.TrHandler = handler;
+		hull.hullAttachBtn = Obj("HullAttachButton");
+		hull.hullUpDownBtn = Obj("HullUpDownButton");
+		hull.DestroyParticl = Obj("HullParticle");
+		hull.close = close;
+		hull.open = open;
+		hull.statusBar = statusBar;
+		hull.statusBarControll = statusControll;
+
+		var drill = New<DrillMachineController>("DrillMachine", machines);
+		Add<Rigidbody>(drill.gameObject);
+		drill.DrillMachine = drill.gameObject;
+		drill.DrillAttacher = attacher;
+		drill.DrillConnector = Obj("DrillConnector", attacher);
+		drill.Machines = machines;
+		drill.gController = gc;
+		drill.drillAttachBtn = Obj("DrillAttachButton");
+		drill.drillUpDownBtn = Obj("DrillUpDownButton");
+		drill.close = close;
+		drill.open = open;
+		drill.statusBar = statusBar;
+		drill.statusControll = statusControll;
+
+		var water = New<WaterMachineController>("WaterMachine", machines);
+		Add<Rigidbody>(water.gameObject);
+		water.WaterMachine = water.gameObject;
+		water.WaterAttacher = attacher;
+		water.WaterConnector = Obj("WaterConnector", attacher);
+		water.WaterShower = Obj("WaterShower", water.gameObject);
+		water.WaterMaterial = new Material { name = "Water" };
+		water.Machines = machines;
+		water.gController = gc;
+		water.waterAttachBtn = Obj("WaterAttachButton");
+		water.waterShowerBtn = Obj("WaterShowerButton");
+		water.close = close;
+		water.open = open;
+		water.statusBar = statusBar;
+		water.statusControll = statusControll;
+
+		var spray = New<SprayMachineController>("SprayMachine", machines);
+		Add<Rigidbody>(spray.gameObject);
+		spray.SprayMachine = spray.gameObject;
+		spray.SprayAttacher = attacher;
+		spray.SprayShower = Obj("SprayShower", spray.gameObject);
+		spray.SprayMaterial = new Material { name = "Chemical" };
+		spray.Machines = machines;
+		spray.gController = gc;
+		spray.sprayBtn = Obj("SprayAttachButton");
+		spray.sprayShowerBtn = Obj("SprayShowerButton");
+		spray.close = close;
+		spray.open = open;
+		spray.statusBar = statusBar;
+		spray.statusControll = statusControll;
+
+		// The places the trolley stops at: the pick zones, the wheat store and the city market.
+		var animals = New<AnimalsController>("AnimalsPickPlace");
+		animals.gController = gc;
+		animals.parking = Obj("AnimalsParking");
+		animals.stopImageObj = Obj("AnimalsStopImage", animals.parking);
+		animals.TTralliPos = Spot("AnimalsTractorSpot", 20, 0);
+		animals.TralliPos = Spot("AnimalsTralliSpot", 20, -4);
+		gc.AnimalsPickPlace = animals.gameObject;
+		var assets = New<AssetsController>("AssetsPickPlace");
+		assets.gController = gc;
+		assets.parking = Obj("AssetsParking");
+		assets.stopImageObj = Obj("AssetsStopImage", assets.parking);
+		assets.TTralliPos = Spot("AssetsTractorSpot", 25, 0);
+		assets.TralliPos = Spot("AssetsTralliSpot", 25, -4);
+		gc.AssetsPickPlace = assets.gameObject;
+		var bags = New<WheatBagController>("WheatBagsPickPlace");
+		bags.gController = gc;
+		bags.parking = Obj("WheatBagsParking");
+		bags.stopImageObj = Obj("WheatBagsStopImage", bags.parking);
+		bags.TTralliPos = Spot("WheatBagsTractorSpot", 30, 0);
+		bags.TralliPos = Spot("WheatBagsTralliSpot", 30, -4);
+		gc.WheatBagsPickPlace = bags.gameObject;
+
+		var store = New<StoringWheat>("WheatStorePlace");
+		store.gController = gc;
+		store.pController = pipe;
+		store.parking = Obj("StoreParking");
+		store.stopImageObj = Obj("StoreStopImage", store.parking);
+		store.TTralliPos = Spot("StoreTractorSpot", 50, 0);
+		store.TralliPos = Spot("StoreTralliSpot", 50, -4);
+		store.TralliBackSide = Obj("TralliBackSide", gc.Tralli);
+		Clips(store.TralliBackSide, "TralliAnimUp", "TralliAnimDown");
+		store.Shade = Obj("StoreShade");
+		store.storeCamera = Obj("StoreCamera");
+		store.MainCamera = mainCamera;
+		store.UnloadButton = Obj("UnloadButton");
+		store.WParticl = Obj("WheatParticle");
+		New<Renderer>("WheatParticle0", store.WParticl);
+		New<Renderer>("WheatParticle1", store.WParticl);
+		store.TralliWheatStatusBg = Obj("StoreWheatStatusBg");
+		store.TralliWheatStatus = Obj("StoreWheatStatus", store.TralliWheatStatusBg);
+		store.TralliWheat = tralliWheat;
+		store.DriveControlls = driveControlls;
+		gc.WheatStorePlace = store.gameObject;
+
+		var market = New<SellingWheat>("SellCityPlace");
+		market.gController = gc;
+		market.parking = Obj("MarketParking");
+		market.stopImageObj = Obj("MarketStopImage", market.parking);
+		market.TTralliPos = Spot("MarketTractorSpot", 60, 0);
+		market.TralliPos = Spot("MarketTralliSpot", 60, -4);
+		market.Shade = Obj("MarketShade");
+		market.sellingCamera = Obj("SellingCamera");
+		market.MainCamera = mainCamera;
+		market.UnloadButton = Obj("MarketUnloadButton");
+		market.DisSelectButton = Obj("DisSelectButton");
+		market.DriveControlls = driveControlls;
+		market.SellPeople = Obj("SellPeople");
+		market.tractorTralliMan = tralliMan;
+		var sellMan = New<SellWheatMan>("SellMan");
+		sellMan.initialPosition = Spot("SellManStart", 62, 2);
+		sellMan.transform.position = sellMan.initialPosition.position;
+		market.SellMan = sellMan.gameObject;
+		Body("Boundry", "Boundry");
+		Body("RawMaterial", "rawMaterial");
+		gc.SellCityPlace = market.gameObject;
+
+		// The panels, and the scenery's own scripts.
+		var help = New<GPHelpController>("GPHelp");
+		help.HelpMenu = Obj("HelpMenu");
+		Clips(help.HelpMenu, "DialogAnimShow", "DialogAnimHide");
+		help.HelpBtn = Obj("HelpButton");
+		help.CloseBtn = Obj("HelpCloseButton");
+		var map = New<GPMapController>("GPMap");
+		map.MapMenu = Obj("MapMenu");
+		map.animator = Add<Animator>(map.MapMenu);
+		map.MapBtn = Obj("MapButton");
+		map.CloseBtn = Obj("MapCloseButton");
+		var panels = New<HelpController>("HelpPanels");
+		panels.gPController = gc;
+		panels.RaceHelp = Obj("RaceHelp");
+		panels.ExcavatorModeSwitchHelp = Obj("ExcavatorModeSwitchHelp");
+		panels.ExGearBoxHelp = Obj("ExGearBoxHelp");
+		panels.TruckGearBoxHelp = Obj("TruckGearBoxHelp");
+		panels.AboutDirtHelp = Obj("AboutDirtHelp");
+		Add<ScrollUV>(Add<Renderer>(Obj("River")).gameObject);
+		var wheelCollider = New<WheelCollider>("TractorWheelCollider", gc.Tractor);
+		Add<WheelColliderSync>(Obj("TractorWheel", gc.Tractor)).TyreWheelColliderGameObject = wheelCollider.gameObject;
+		var smoke = New<TimedObjectDestructor>("Smoke");
+		smoke.timeOut = 5;
+		smoke.detachChildren = true;
+		Obj("SmokePuff", smoke.gameObject);
+		New<HerdSimController>("Herd")._roamingArea = new Vector3(5, 1, 5);
+	}
+}
