@@ -142,6 +142,17 @@ public class HullMachineController : MonoBehaviour
     {
         if (gController.SelectedLevelInfo.doesHull == true)
         {
+            if (isHullDown && CurrentFarmStatus < MaxFarmStatus)
+            {
+                TimeSpendOnTractorizing += Time.deltaTime;
+                CurrentFarmStatus = (int)TimeSpendOnTractorizing;
+                FarmStatus();
+                if (CurrentFarmStatus >= MaxFarmStatus)
+                {
+                    gController.ObjectiveText.text = "Congratulations . . . Level Upgraded ";
+                    Invoke("HullGameCompleted", 1f);
+                }
+            }
         }
     }
     public virtual void HullGameCompleted()

@@ -120,6 +120,29 @@ public class GamePlayTests : EngineTest
 	}
 
 	[Fact]
+	public void PlowingWithTheBladeDownFillsTheBarUntilComplete()
+	{
+		StartLevel("GamePlay", 1);
+		Assert.True(Active("Field1"));
+		Run("stay HullMachine TAttacher");
+		Assert.True(Active("HullAttachButton") && Active("StatusControll"));
+		Run("send HullMachine HullAttachBtnClick");
+		Assert.Equal("Now Plow Your Field", Text("ObjectiveText"));
+		Assert.True(Active("HullUpDownButton"));
+		Run("wait 4");
+		Assert.Equal(0f, Obj("StatusBar").transform.localScale.x);
+
+		Run("send HullMachine HullUpDownClick", "wait 2.3");
+		Assert.Equal(1f / 3, Obj("StatusBar").transform.localScale.x, 3);
+		Assert.False(Active("GameComplete"));
+		Run("wait 1.6");
+		Assert.Equal(1f, Obj("StatusBar").transform.localScale.x);
+		Assert.Equal("Congratulations . . . Level Upgraded ", Text("ObjectiveText"));
+		Run("wait 2");
+		Assert.True(Active("GameComplete"));
+	}
+
+	[Fact]
 	public void SowingShowsEachDrilledCropUntilComplete()
 	{
 		StartLevel("GamePlay", 3);
