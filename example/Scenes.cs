@@ -10,6 +10,7 @@ public static partial class Scenes
 		EngineLoop.Register("MainMenu", MainMenu);
 		EngineLoop.Register("LevelSelection", LevelSelection);
 		EngineLoop.Register("GamePlay", GamePlay);
+		EngineLoop.Register("TruckGamePlay", TruckGamePlay);
 	}
 
 	public static T Add<T>(GameObject gameObject) where T : Component => (T)gameObject.AddComponent(typeof(T));

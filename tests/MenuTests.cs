@@ -124,11 +124,14 @@ public class MenuTests : EngineTest
 		Assert.Equal(0, PlayerPrefs.GetInt("LevelNo"));
 		Assert.False(Active("Loading"));
 
+		Run("send LevelSelection HomeClick");
+		Assert.Equal("MainMenu", EngineLoop.Scene);
+
+		Host.Start("LevelSelection");
 		Obj("LevelSelection").SendMessage("LevelBPressed", 1);
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelNo"));
 		Assert.True(Active("Loading"));
-
-		Run("send LevelSelection HomeClick");
-		Assert.Equal("MainMenu", EngineLoop.Scene);
+		EngineLoop.Step(Host.FrameTime);
+		Assert.Equal("TruckGamePlay", EngineLoop.Scene);
 	}
 }
