@@ -20,6 +20,33 @@ public static partial class Scenes
 		return spot;
 	}
 
+	// A machine of the tractor or harvester: a rigid body among the machines, with the shared HUD.
+	static T Machine<T>(string name, GamePlayController gc) where T : MonoBehaviour
+	{
+		var machine = New<T>(name, Host.Find("Machines"));
+		Add<Rigidbody>(machine.gameObject);
+		dynamic fields = machine;
+		fields.gController = gc;
+		fields.Machines = Host.Find("Machines");
+		fields.close = Host.Find("Close");
+		fields.open = Host.Find("Open");
+		fields.statusBar = Host.Find("StatusBar");
+		return machine;
+	}
+
+	// A place the trolley stops at: its stop bar and the spots the tractor and trolley are put on.
+	static T Zone<T>(string name, string prefix, float x, GamePlayController gc) where T : MonoBehaviour
+	{
+		var zone = New<T>(name);
+		dynamic fields = zone;
+		fields.gController = gc;
+		fields.parking = Obj(prefix + "Parking");
+		fields.stopImageObj = Obj(prefix + "StopImage", fields.parking);
+		fields.TTralliPos = Spot(prefix + "TractorSpot", x, 0);
+		fields.TralliPos = Spot(prefix + "TralliSpot", x, -4);
+		return zone;
+	}
+
 	// A crop the machines meet: its first child is the plant, with parts that animate or take a material.
 	static void Crops(GameObject group, string tag, int count, bool sprout = false)
 	{
@@ -80,7 +107,7 @@ public static partial class Scenes
 		Crops(gc.Levels[6].GreenCrops, "SprayCrop", 3);
 
 		// The vehicles: the tractor with its trolley and attacher, the harvester with its cutter and pipe.
-		var machines = Obj("Machines");
+		Obj("Machines");
 		var mainCamera = Obj("MainCamera");
 		var driveControlls = Obj("DriveControlls");
 		gc.Tractor = Obj("Tractor");
@@ -109,19 +136,16 @@ public static partial class Scenes
 		Host.Find("RightArrow").GetComponent<ArrowControl>().TheOtherArrow = Host.Find("LeftArrow");
 
 		var statusControll = Obj("StatusControll");
-		var statusBar = New<Image>("StatusBar", statusControll).gameObject;
-		var close = Obj("Close");
-		var open = Obj("Open");
+		New<Image>("StatusBar", statusControll);
+		Obj("Close");
+		Obj("Open");
 
 		gc.Threshor = Obj("Harvester");
 		var cutterAttacher = Body("CutterAttacher", "CutterAttacher", gc.Threshor);
 		Clips(cutterAttacher, "CutterUpAnim", "CutterDownAnim");
-		var cutter = New<CropCutter>("HCutter", machines);
+		var cutter = Machine<CropCutter>("HCutter", gc);
 		gc.Cutter = cutter.gameObject;
-		Add<Rigidbody>(gc.Cutter);
-		cutter.gController = gc;
 		cutter.Attacher = cutterAttacher;
-		cutter.Machines = machines;
 		cutter.HCutter = gc.Cutter;
 		cutter.cutter = Obj("CutterBlades", gc.Cutter);
 		Clips(cutter.cutter, "CutterRotating");
@@ -130,9 +154,6 @@ public static partial class Scenes
 		cutter.PipeButton = Obj("PipeButton");
 		cutter.Particl = Obj("CutterParticle");
 		cutter.statusHelpArrow = Obj("StatusHelpArrow");
-		cutter.close = close;
-		cutter.open = open;
-		cutter.statusBar = statusBar;
 		cutter.statusControll = statusControll;
 		var pipe = New<PipeController>("Pipe", gc.Threshor);
 		cutter.Pipe = pipe.gameObject;
@@ -145,97 +166,50 @@ public static partial class Scenes
 		pipe.TralliWheat = tralliWheat;
 
 		// The tractor's machines, each waiting for the tractor's attacher in its trigger.
-		var hull = New<HullMachineController>("HullMachine", machines);
-		Add<Rigidbody>(hull.gameObject);
+		var hull = Machine<HullMachineController>("HullMachine", gc);
 		hull.HullMachine = hull.gameObject;
 		hull.HullAttacher = attacher;
 		hull.HullConnector = Obj("HullConnector", attacher);
-		hull.Machines = machines;
-		hull.gController = gc;
 		hull.TrHandler = handler;
 		hull.hullAttachBtn = Obj("HullAttachButton");
 		hull.hullUpDownBtn = Obj("HullUpDownButton");
 		hull.DestroyParticl = Obj("HullParticle");
-		hull.close = close;
-		hull.open = open;
-		hull.statusBar = statusBar;
 		hull.statusBarControll = statusControll;
 
-		var drill = New<DrillMachineController>("DrillMachine", machines);
-		Add<Rigidbody>(drill.gameObject);
+		var drill = Machine<DrillMachineController>("DrillMachine", gc);
 		drill.DrillMachine = drill.gameObject;
 		drill.DrillAttacher = attacher;
 		drill.DrillConnector = Obj("DrillConnector", attacher);
-		drill.Machines = machines;
-		drill.gController = gc;
 		drill.drillAttachBtn = Obj("DrillAttachButton");
 		drill.drillUpDownBtn = Obj("DrillUpDownButton");
-		drill.close = close;
-		drill.open = open;
-		drill.statusBar = statusBar;
 		drill.statusControll = statusControll;
 
-		var water = New<WaterMachineController>("WaterMachine", machines);
-		Add<Rigidbody>(water.gameObject);
+		var water = Machine<WaterMachineController>("WaterMachine", gc);
 		water.WaterMachine = water.gameObject;
 		water.WaterAttacher = attacher;
 		water.WaterConnector = Obj("WaterConnector", attacher);
 		water.WaterShower = Obj("WaterShower", water.gameObject);
 		water.WaterMaterial = new Material { name = "Water" };
-		water.Machines = machines;
-		water.gController = gc;
 		water.waterAttachBtn = Obj("WaterAttachButton");
 		water.waterShowerBtn = Obj("WaterShowerButton");
-		water.close = close;
-		water.open = open;
-		water.statusBar = statusBar;
 		water.statusControll = statusControll;
 
-		var spray = New<SprayMachineController>("SprayMachine", machines);
-		Add<Rigidbody>(spray.gameObject);
+		var spray = Machine<SprayMachineController>("SprayMachine", gc);
 		spray.SprayMachine = spray.gameObject;
 		spray.SprayAttacher = attacher;
 		spray.SprayShower = Obj("SprayShower", spray.gameObject);
 		spray.SprayMaterial = new Material { name = "Chemical" };
-		spray.Machines = machines;
-		spray.gController = gc;
 		spray.sprayBtn = Obj("SprayAttachButton");
 		spray.sprayShowerBtn = Obj("SprayShowerButton");
-		spray.close = close;
-		spray.open = open;
-		spray.statusBar = statusBar;
 		spray.statusControll = statusControll;
 
 		// The places the trolley stops at: the pick zones, the wheat store and the city market.
-		var animals = New<AnimalsController>("AnimalsPickPlace");
-		animals.gController = gc;
-		animals.parking = Obj("AnimalsParking");
-		animals.stopImageObj = Obj("AnimalsStopImage", animals.parking);
-		animals.TTralliPos = Spot("AnimalsTractorSpot", 20, 0);
-		animals.TralliPos = Spot("AnimalsTralliSpot", 20, -4);
-		gc.AnimalsPickPlace = animals.gameObject;
-		var assets = New<AssetsController>("AssetsPickPlace");
-		assets.gController = gc;
-		assets.parking = Obj("AssetsParking");
-		assets.stopImageObj = Obj("AssetsStopImage", assets.parking);
-		assets.TTralliPos = Spot("AssetsTractorSpot", 25, 0);
-		assets.TralliPos = Spot("AssetsTralliSpot", 25, -4);
-		gc.AssetsPickPlace = assets.gameObject;
-		var bags = New<WheatBagController>("WheatBagsPickPlace");
-		bags.gController = gc;
-		bags.parking = Obj("WheatBagsParking");
-		bags.stopImageObj = Obj("WheatBagsStopImage", bags.parking);
-		bags.TTralliPos = Spot("WheatBagsTractorSpot", 30, 0);
-		bags.TralliPos = Spot("WheatBagsTralliSpot", 30, -4);
-		gc.WheatBagsPickPlace = bags.gameObject;
+		gc.AnimalsPickPlace = Zone<AnimalsController>("AnimalsPickPlace", "Animals", 20, gc).gameObject;
+		gc.AssetsPickPlace = Zone<AssetsController>("AssetsPickPlace", "Assets", 25, gc).gameObject;
+		gc.WheatBagsPickPlace = Zone<WheatBagController>("WheatBagsPickPlace", "WheatBags", 30, gc).gameObject;
 
-		var store = New<StoringWheat>("WheatStorePlace");
-		store.gController = gc;
+		var store = Zone<StoringWheat>("WheatStorePlace", "Store", 50, gc);
 		store.pController = pipe;
-		store.parking = Obj("StoreParking");
-		store.stopImageObj = Obj("StoreStopImage", store.parking);
-		store.TTralliPos = Spot("StoreTractorSpot", 50, 0);
-		store.TralliPos = Spot("StoreTralliSpot", 50, -4);
 		store.TralliBackSide = Obj("TralliBackSide", gc.Tralli);
 		Clips(store.TralliBackSide, "TralliAnimUp", "TralliAnimDown");
 		store.Shade = Obj("StoreShade");
@@ -251,12 +225,7 @@ public static partial class Scenes
 		store.DriveControlls = driveControlls;
 		gc.WheatStorePlace = store.gameObject;
 
-		var market = New<SellingWheat>("SellCityPlace");
-		market.gController = gc;
-		market.parking = Obj("MarketParking");
-		market.stopImageObj = Obj("MarketStopImage", market.parking);
-		market.TTralliPos = Spot("MarketTractorSpot", 60, 0);
-		market.TralliPos = Spot("MarketTralliSpot", 60, -4);
+		var market = Zone<SellingWheat>("SellCityPlace", "Market", 60, gc);
 		market.Shade = Obj("MarketShade");
 		market.sellingCamera = Obj("SellingCamera");
 		market.MainCamera = mainCamera;
