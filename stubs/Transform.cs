@@ -27,7 +27,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount => children.Count;
 		public int GetChildCount() => children.Count;
 		public Transform GetChild(int index) => children[index];
 
