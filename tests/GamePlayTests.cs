@@ -255,6 +255,17 @@ public class GamePlayTests : EngineTest
 	}
 
 	[Fact]
+	public void TracterHandlerTakesHalfAUnitATickThenRunsOut()
+	{
+		StartLevel("GamePlay", 1);
+		Run("send Tractor FuelComsumption", "send Tractor FuelComsumption");
+		Assert.Equal("0", Text("TractorFuelText"));
+		Assert.False(Active("OutOfFuel"));
+		Run("send Tractor FuelComsumption");
+		Assert.True(Active("OutOfFuel"));
+	}
+
+	[Fact]
 	public void HelpAndMapPanelsOpenAndHide()
 	{
 		StartLevel("GamePlay", 0);
