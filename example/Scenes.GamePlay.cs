@@ -64,17 +64,8 @@ public static partial class Scenes
 
 	static void GamePlay()
 	{
-		var gc = New<GamePlayController>("GamePlay");
-		New<AdInitializer>("AdInitializer");
-		gc.GameSounds = Sounds();
-		gc.aListener = Listener();
-		gc.loading = Obj("Loading");
-		gc.ObjectiveText = New<Text>("ObjectiveText");
+		var gc = Gameplay<GamePlayController>("GamePlay");
 		gc.UserNameText = New<TextMesh>("UserNameText");
-		gc.GameCompleteController = Obj("GameComplete");
-		gc.GameOverController = Obj("GameOverPanel");
-		gc.PausedController = Obj("Paused");
-		gc.OutOfFuelController = Obj("OutOfFuel");
 		gc.HarvestMenu = Obj("HarvestMenu");
 		gc.HarvestStat = Obj("HarvestStat");
 		gc.tralliParticle = Obj("TralliParticle");

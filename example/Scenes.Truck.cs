@@ -6,16 +6,7 @@ public static partial class Scenes
 {
 	static void TruckGamePlay()
 	{
-		var tg = New<TruckGamePlay>("TruckGamePlay");
-		New<AdInitializer>("AdInitializer");
-		tg.GameSounds = Sounds();
-		tg.aListener = Listener();
-		tg.loading = Obj("Loading");
-		tg.ObjectiveText = New<Text>("ObjectiveText");
-		tg.GameCompleteController = Obj("GameComplete");
-		tg.GameOverController = Obj("GameOverPanel");
-		tg.PausedController = Obj("Paused");
-		tg.OutOfFuelController = Obj("OutOfFuel");
+		var tg = Gameplay<TruckGamePlay>("TruckGamePlay");
 		tg.TimesUpController = Obj("TimesUp");
 		tg.BlackOut = Obj("BlackOut", null, false);
 		tg.canvas1 = Obj("IntroCanvas");

@@ -46,6 +46,23 @@ public static partial class Scenes
 		return listener;
 	}
 
+	// A gameplay scene's controller, with the ad service, the sounds, the objective and the result panels.
+	static T Gameplay<T>(string name) where T : MonoBehaviour
+	{
+		var controller = New<T>(name);
+		New<AdInitializer>("AdInitializer");
+		dynamic fields = controller;
+		fields.GameSounds = Sounds();
+		fields.aListener = Listener();
+		fields.loading = Obj("Loading");
+		fields.ObjectiveText = New<Text>("ObjectiveText");
+		fields.GameCompleteController = Obj("GameComplete");
+		fields.GameOverController = Obj("GameOverPanel");
+		fields.PausedController = Obj("Paused");
+		fields.OutOfFuelController = Obj("OutOfFuel");
+		return controller;
+	}
+
 	static void MainMenu()
 	{
 		var menu = New<MainMenuUI>("MainMenu");
