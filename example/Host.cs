@@ -62,7 +62,9 @@ public static class Host
 			case "show" when target:
 				Console.WriteLine(target.name + ": active " + target.activeSelf + ", position " + target.transform.position +
 					", scale " + target.transform.localScale + ", text \"" +
-					(target.GetComponent<Text>()?.text ?? target.GetComponent<TextMesh>()?.text) + "\"");
+					(target.GetComponent<Text>()?.text ?? target.GetComponent<TextMesh>()?.text) + "\"" +
+					(target.GetComponent<Image>() ? ", colour " + target.GetComponent<Image>().color : "") +
+					(target.GetComponent<Toggle>() ? ", on " + target.GetComponent<Toggle>().isOn : ""));
 				break;
 			default:
 				bool contact = words[0] is "enter" or "stay" or "exit" or "hit";

@@ -47,15 +47,17 @@ public static partial class Scenes
 		return zone;
 	}
 
-	// A crop the machines meet: its first child is the plant, with parts that animate or take a material.
-	static void Crops(GameObject group, string tag, int count, bool sprout = false)
+	// Crops the machines meet, tagged tag and named name (or tag) with a number. A crop's first child is
+	// the plant, with parts that animate or take a material.
+	static void Crops(GameObject group, string tag, int count, bool sprout = false, string name = null)
 	{
+		name ??= tag;
 		for (int i = 1; i <= count; i++)
 		{
-			var plant = Obj(tag + i + "Plant", Body(tag + i, tag, group), !sprout);
+			var plant = Obj(name + i + "Plant", Body(name + i, tag, group), !sprout);
 			for (int part = 0; part < (sprout ? 0 : 4); part++)
 			{
-				var piece = Obj(tag + i + "Part" + part, plant);
+				var piece = Obj(name + i + "Part" + part, plant);
 				Add<Animation>(piece);
 				Add<Renderer>(piece);
 			}
@@ -92,7 +94,10 @@ public static partial class Scenes
 			};
 			typeof(LevelInfo).GetField(flags[i]).SetValue(level, true);
 		}
+		// Level 8 harvests its crops, then stores the wheat: the cutter's and the store's flags as well.
+		gc.Levels[8].doesCultivates = gc.Levels[8].dropWheatStorageHouse = true;
 		Crops(gc.Levels[0].Crops, "Crop", 3);
+		Crops(gc.Levels[8].Crops, "Crop", 3, name: "HarvestCrop");
 		Crops(gc.Levels[3].EmptyCrops, "DrillCrop", 3, sprout: true);
 		Crops(gc.Levels[5].MudGreenCrops, "WaterCrop", 3);
 		Crops(gc.Levels[6].GreenCrops, "SprayCrop", 3);

@@ -207,6 +207,25 @@ public class GamePlayTests : EngineTest
 		Assert.True(Active("GameComplete"));
 	}
 
+	[Fact]
+	public void HarvestAndStoreTurnsToThePipeAtTheTargetAndCompletesInTheStore()
+	{
+		StartLevel("GamePlay", 8);
+		Assert.True(Active("Crops8"));
+		Run("send GamePlay SelectingVehicle 1", "stay HCutter CutterAttacher", "send HCutter CutterAttachBtnClick", "wait 0.5", "send HCutter CutterupDownClick");
+		for (int i = 1; i <= 3; i++) Run("enter HCutter HarvestCrop" + i);
+		Run("wait 2");
+		Assert.Equal("Press Pipe Control Button. Go and Drive Tractor Trolly", Text("ObjectiveText"));
+		Assert.False(Active("GameComplete") || Active("StatusControll"));
+
+		Run("send GamePlay SelectingVehicle 0", "enter Pipe Tralli", "wait 1.5");
+		Assert.False(Active("WheatStorePlace"));
+		Run("exit Pipe Tralli", "send HCutter PipeButtonClick", "enter Pipe Tralli", "wait 1.5", "exit Pipe Tralli");
+		Assert.True(Active("WheatStorePlace"));
+		Run("enter WheatStorePlace TractorTralli", "wait 5.2", "send WheatStorePlace UnloadWheat", "wait 8");
+		Assert.True(Active("GameComplete"));
+	}
+
 	[Theory]
 	[InlineData(4, "AnimalsPickPlace", "TruckAnimals", "Sell Your Animals to the City Market")]
 	[InlineData(7, "AssetsPickPlace", "TruckAssets", "Sell Your Hay Stock to the City Market")]
