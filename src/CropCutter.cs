@@ -104,6 +104,7 @@ public class CropCutter : MonoBehaviour
 	public virtual void CollectCrop(GameObject wCrop)
 	{
 		// update the crops cultivated in tractor
+		CropsCultivated++;
 		CurrentFarmStatus = CropsCultivated;
 		MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToCultivate;
 		FarmStatus();
@@ -112,9 +113,8 @@ public class CropCutter : MonoBehaviour
 
 		Debug.Log("CropsCultivated " + CropsCultivated + " min crops to Cultivate " + MaxFarmStatus);
 
-		// The count is compared before it is incremented. With a target of 10, this branch first
-		// runs on the eleventh crop and again on every crop after it.
-		if (CropsCultivated >= MaxFarmStatus)
+		// Runs once, on the crop that reaches the target: with a target of 10, the tenth.
+		if (CropsCultivated == MaxFarmStatus)
 		{
 			if (!gController.SelectedLevelInfo.cultivateAndStore)
 			{
@@ -128,7 +128,6 @@ public class CropCutter : MonoBehaviour
 					gController.ObjectiveText.text = "Press Pipe Control Button. Go and Drive Tractor Trolly";
 			}
 		}
-		CropsCultivated++;
 	}
 
 	//-------------------------------------

@@ -162,20 +162,19 @@ public class DrillMachineController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The count is read before it is incremented. The first crop shows 0, and with MinCropsToDrill
-	/// of 10 the goal is met on the 11th crop.
+	/// The first crop shows 1, and with MinCropsToDrill of 10 the goal is met once, on the 10th crop.
 	/// </summary>
 	public void DrillCropStatus(){
+		cropDrillCount++;
 		CurrentFarmStatus = cropDrillCount;
 		MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToDrill ;
 		FarmStatus();
 		Debug.Log("CropsCultivated "+CurrentFarmStatus +" min crops to Cultivate "+MaxFarmStatus);
 		
-		if(CurrentFarmStatus >= MaxFarmStatus){
+		if(CurrentFarmStatus == MaxFarmStatus){
 			gController.ObjectiveText.text= "Congratulations . . . Level Upgraded ";
 			Invoke("DrillGameCompleted",1F);
 		}
-		cropDrillCount++;
 	}
 	
 	public void DrillGameCompleted() {

@@ -140,16 +140,16 @@ public class SprayMachineController : MonoBehaviour
     }
     public virtual void SprayCropStatus()
     {
+        cropSprayCount++;
         CurrentFarmStatus = cropSprayCount;
         MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToSpray;
         FarmStatus();
         Debug.Log("CropsCultivated " + CurrentFarmStatus + " min crops to Cultivate " + MaxFarmStatus);
-        if (CurrentFarmStatus >= MaxFarmStatus)
+        if (CurrentFarmStatus == MaxFarmStatus)
         {
             gController.ObjectiveText.text = "Congratulations . . . Level Upgraded ";
             Invoke("SprayGameCompleted", 1f);
         }
-        cropSprayCount++;
     }
     public virtual void SprayGameCompleted()
     {

@@ -185,16 +185,16 @@ public class WaterMachineController : MonoBehaviour
 
     public virtual void WaterCropStatus()
     {
+        cropWaterCount++;
         CurrentFarmStatus = cropWaterCount;
         MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToWater;
         FarmStatus();
         Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("CropsCultivated ", CurrentFarmStatus), " min crops to Cultivate "), MaxFarmStatus));
-        if (!(CurrentFarmStatus < MaxFarmStatus))
+        if (CurrentFarmStatus == MaxFarmStatus)
         {
             gController.ObjectiveText.text = "Congratulations . . . Level Upgraded ";
             Invoke("WaterGameCompleted", 1f);
         }
-        cropWaterCount++;
     }
 
     public virtual void WaterGameCompleted()

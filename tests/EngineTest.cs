@@ -23,6 +23,15 @@ public abstract class EngineTest
 		return output.ToString();
 	}
 
+	// The ad stand-in's game complete screens that the action brings.
+	protected static int Completions(System.Action action) => Output(action).Split("game complete screen").Length - 1;
+
+	// Contacts in one physics step: each OTHER's collider in OBJECT's trigger, with no frame between them.
+	protected static void OneStep(string message, string target, params string[] others)
+	{
+		foreach (var other in others) EngineLoop.Send(Obj(target), message, Obj(other).GetComponent<Collider>(), true, false);
+	}
+
 	protected static void StartLevel(string scene, int level)
 	{
 		PlayerPrefs.SetInt("LevelNo", level);

@@ -65,15 +65,14 @@ public class GamePlayTests : EngineTest
 		Run("wait 0.2");
 		Assert.True(Obj("CutterBlades").GetComponent<Animation>().IsPlaying("CutterRotating"));
 
-		Run("enter HCutter Crop1", "enter HCutter Crop2");
+		Run("enter HCutter Crop1");
 		Assert.Equal(0.5f, Obj("StatusBar").transform.localScale.x);
 		Assert.Equal(-2.5f, Obj("Crop1Plant").transform.position.y);
 		Assert.Null(Obj("Crop1").GetComponent<Collider>());
 		Run("wait 0.5");
 		Assert.True(Active("CutterParticle"));
-		Run("enter HCutter Crop3");
+		Assert.Equal(1, Completions(() => { OneStep("OnTriggerEnter", "HCutter", "Crop2", "Crop3"); Run("wait 2.1"); }));
 		Assert.Equal("Congratulations . . . Level Upgraded ", Text("ObjectiveText"));
-		Run("wait 2");
 		Assert.True(Active("GameComplete"));
 		Assert.Equal(1, PlayerPrefs.GetInt("lockFrom"));
 		Assert.Equal("game complete", Ad);
@@ -151,13 +150,11 @@ public class GamePlayTests : EngineTest
 		Run("send DrillMachine DrillUpDownClick", "stay DrillMachine DrillCrop1");
 		Assert.False(Active("DrillCrop1Plant"));
 
-		Run("wait 0.5", "send DrillMachine DrillUpDownClick");
-		foreach (var crop in new[] { "DrillCrop1", "DrillCrop2", "DrillCrop3" })
-			Run("stay DrillMachine " + crop);
+		Run("wait 0.5", "send DrillMachine DrillUpDownClick", "stay DrillMachine DrillCrop1");
 		Assert.True(Active("DrillCrop1Plant"));
 		Assert.Null(Obj("DrillCrop1").GetComponent<Collider>());
-		Assert.Equal(1f, Obj("StatusBar").transform.localScale.x);
-		Run("wait 2");
+		Assert.Equal(0.5f, Obj("StatusBar").transform.localScale.x);
+		Assert.Equal(1, Completions(() => { OneStep("OnTriggerStay", "DrillMachine", "DrillCrop2", "DrillCrop3"); Run("wait 2.1"); }));
 		Assert.True(Active("GameComplete"));
 	}
 
@@ -172,10 +169,11 @@ public class GamePlayTests : EngineTest
 
 		Run($"send {machine} {shower}");
 		Assert.True(Active(machine.Replace("Machine", "Shower")));
-		for (int i = 1; i <= 3; i++) Run($"stay {machine} {crop}{i}");
+		Run($"stay {machine} {crop}1");
 		for (int part = 0; part < 4; part++)
 			Assert.Equal(material, Obj(crop + "1Part" + part).GetComponent<Renderer>().material.name);
-		Run("wait 2");
+		Assert.Equal(0.5f, Obj("StatusBar").transform.localScale.x);
+		Assert.Equal(1, Completions(() => { OneStep("OnTriggerStay", machine, crop + "2", crop + "3"); Run("wait 2.1"); }));
 		Assert.True(Active("GameComplete"));
 	}
 
