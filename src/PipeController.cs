@@ -49,6 +49,7 @@ public class PipeController : MonoBehaviour
         if (other.gameObject.CompareTag("tralliBody") == true)
         {
             Particlup.SetActive(false);
+            CancelInvoke("particlupShow");
             CancelInvoke("LoadTralli");
             TralliWheatStatusBg.SetActive(false);
         }

@@ -181,6 +181,8 @@ public class GamePlayTests : EngineTest
 	public void StorageFillsTheTrolleyUnderThePipeAndUnloadsItInTheStore()
 	{
 		StartLevel("GamePlay", 2);
+		Run("enter Pipe Tralli", "exit Pipe Tralli", "wait 1");
+		Assert.False(Active("PipeParticle") || Active("TralliWheatStatus"));
 		Run("enter Pipe Tralli", "wait 1.5");
 		Assert.True(Active("WheatStorePlace"));
 		Assert.Equal("Store Your Wheat Trolly in Wheat Store House ", Text("ObjectiveText"));
