@@ -111,6 +111,7 @@ public class Destination : MonoBehaviour
 	public virtual void  Skip (){
 		
 		Debug.Log ("morgan ...................   u gonna kill me :P");
+		CancelInvoke ("ReachDestination");
 		ReachDestination ();
 	}
 

@@ -118,6 +118,7 @@ public class TruckTests : EngineTest
 		Assert.True(Active("GameComplete"));
 		Assert.Equal(savedStars, PlayerPrefs.GetInt("Star" + level));
 		Assert.Equal(unlocked, PlayerPrefs.GetInt("lockFrom"));
+		Assert.Equal(0, Completions(() => Frames(2, 1000)));
 	}
 
 	[Fact]
