@@ -11,7 +11,7 @@ public class GPHelpController : MonoBehaviour {
 	
 	// Use this for initialization
 	public void Start () {
-		// The help opens on start and hides itself after 6 seconds.
+		// The help opens on start and hides itself after 6 seconds, unless help is clicked first.
 		HelpMenuShow();
 		Invoke("HelpMenuHideFirstTime",6F);
 		HelpMenuappear();
@@ -20,6 +20,7 @@ public class GPHelpController : MonoBehaviour {
 	public void HelpClick(){
 		// Clicks are ignored while any clip plays, so show and hide cannot overlap.
 		if(!HelpMenu.GetComponent<Animation>().isPlaying){
+			CancelInvoke("HelpMenuHideFirstTime");
 			if(isHelpShow){
 				isHelpShow = false;
 				HelpMenu.GetComponent<Animation>().Play("DialogAnimHide");	
