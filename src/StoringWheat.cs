@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Object = UnityEngine.Object;
@@ -71,7 +70,7 @@ public class StoringWheat : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		Debug.Log(RuntimeServices.op_Addition("name ", other.name));
+		Debug.Log("name " + other.name);
 		if (other.CompareTag("TractorTralli"))
 		{
 			parkingScale = 0f;
@@ -189,7 +188,7 @@ public class StoringWheat : MonoBehaviour
 		TralliWheatStatusBg.SetActive(false);
 		gController.ObjectiveText.text = "Congratulations . . . Level Upgraded ";
 		Invoke("Reset", TralliBackSide.GetComponent<Animation>().clip.length + 1.5f);
-		Debug.Log(RuntimeServices.op_Addition("anim length ", TralliBackSide.GetComponent<Animation>().clip.length + 0.5f));
+		Debug.Log("anim length " + (TralliBackSide.GetComponent<Animation>().clip.length + 0.5f));
 	}
 
 	public virtual void Reset()

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityScript.Lang;
@@ -189,7 +188,7 @@ public class WaterMachineController : MonoBehaviour
         CurrentFarmStatus = cropWaterCount;
         MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToWater;
         FarmStatus();
-        Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("CropsCultivated ", CurrentFarmStatus), " min crops to Cultivate "), MaxFarmStatus));
+        Debug.Log("CropsCultivated " + CurrentFarmStatus + " min crops to Cultivate " + MaxFarmStatus);
         if (CurrentFarmStatus == MaxFarmStatus)
         {
             gController.ObjectiveText.text = "Congratulations . . . Level Upgraded ";
@@ -204,7 +203,7 @@ public class WaterMachineController : MonoBehaviour
 
     public virtual void FarmStatus()
     {
-        Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("CropsCultivated ", CurrentFarmStatus), " MaxFarmStatus "), MaxFarmStatus));
+        Debug.Log("CropsCultivated " + CurrentFarmStatus + " MaxFarmStatus " + MaxFarmStatus);
         if (!(CurrentFarmStatus > MaxFarmStatus))
         {
             float num = CurrentFarmStatus / MaxFarmStatus;
@@ -220,7 +219,7 @@ public class WaterMachineController : MonoBehaviour
                 Vector3 localScale2 = new Vector3(1f, 1f, 1f);
                 transform2.localScale = localScale2;
             }
-            Debug.Log(RuntimeServices.op_Addition("percentage ", num));
+            Debug.Log("percentage " + num);
         }
     }
 }
