@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
 using System;
 
 [System.Serializable]

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class StoringWheat : MonoBehaviour

@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Object = UnityEngine.Object;
-
-#pragma warning disable 618, 1591
 
 [Serializable]
 public class TimedObjectDestructor : MonoBehaviour
@@ -28,6 +24,6 @@ public class TimedObjectDestructor : MonoBehaviour
         {
             transform.DetachChildren();
         }
-        Object.DestroyObject(gameObject);
+        DestroyObject(gameObject);
     }
 }

@@ -1,10 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
-using Object = UnityEngine.Object;
-
-#pragma warning disable 618, 1591
 
 [Serializable]
 public class TracterHandler : MonoBehaviour

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class WaterMachineController : MonoBehaviour
@@ -95,7 +93,7 @@ public class WaterMachineController : MonoBehaviour
         if (other.gameObject.CompareTag("WaterCrop") == flag && isWaterShowerOn)
         {
             WateringCrops(other.gameObject);
-            Object.Destroy(other);
+            Destroy(other);
         }
     }
 

@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Object = UnityEngine.Object;
-
-#pragma warning disable 618, 1591
 
 [Serializable]
 public class WheelColliderSync : MonoBehaviour

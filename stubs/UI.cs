@@ -16,9 +16,3 @@ namespace UnityEngine.UI
 		public bool isOn = true;
 	}
 }
-
-// Stand-in for UnityScript.Lang: five scripts import the namespace and take nothing from it.
-namespace UnityScript.Lang
-{
-	public static class UnityScriptNamespace { }
-}
