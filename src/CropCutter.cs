@@ -38,8 +38,6 @@ public class CropCutter : MonoBehaviour
 	//------------------------------------------------------------
 	public virtual void Start()
 	{
-		bool isFarmMission = true;
-
 		CutterButton.SetActive(false);
 		close.SetActive(false);
 		open.SetActive(false);
@@ -49,7 +47,7 @@ public class CropCutter : MonoBehaviour
 		CutterupDown.SetActive(false);
 		gController.SelectedLevelInfo.Crops.SetActive(false);
 
-		if (gController.SelectedLevelInfo.doesCultivates == isFarmMission)
+		if (gController.SelectedLevelInfo.doesCultivates == true)
 		{
 			gController.SelectedLevelInfo.Crops.SetActive(true);
 			gController.isTruckDriveModeEnabled = false;
@@ -59,7 +57,7 @@ public class CropCutter : MonoBehaviour
 		}
 
 		// In storage-only missions the pipe starts extended.
-		if (gController.SelectedLevelInfo.dropWheatStorageHouse == isFarmMission && !gController.SelectedLevelInfo.cultivateAndStore)
+		if (gController.SelectedLevelInfo.dropWheatStorageHouse == true && !gController.SelectedLevelInfo.cultivateAndStore)
 			PipeButtonClick();
 
 		HCutter.GetComponent<Rigidbody>().isKinematic = false;
@@ -146,9 +144,7 @@ public class CropCutter : MonoBehaviour
 	//-------------------------------------
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool isTagentered = true;
-
-		if (other.gameObject.CompareTag("Crop") == isTagentered && isCutterDown)
+		if (other.gameObject.CompareTag("Crop") == true && isCutterDown)
 		{
 			CollectCrop(other.gameObject);
 
@@ -162,17 +158,15 @@ public class CropCutter : MonoBehaviour
 	//-------------------------------------
 	public virtual void OnTriggerStay(Collider other)
 	{
-		bool isTagentered = true;
-
 		// Runs every physics step while a detached cutter is near the attacher, keeping the attach
 		// button visible.
-		if (!isCutterAttach && other.gameObject.CompareTag("CutterAttacher") == isTagentered)
+		if (!isCutterAttach && other.gameObject.CompareTag("CutterAttacher") == true)
 		{
 			CutterButton.SetActive(true);
 			close.SetActive(true);
 			open.SetActive(false);
 
-			if (gController.SelectedLevelInfo.doesCultivates == isTagentered)
+			if (gController.SelectedLevelInfo.doesCultivates == true)
 				statusControll.SetActive(true);
 		}
 	}
@@ -180,15 +174,13 @@ public class CropCutter : MonoBehaviour
 	//-------------------------------------
 	public virtual void OnTriggerExit(Collider other)
 	{
-		bool isTagentered = true;
-
-		if (!isCutterAttach && other.gameObject.CompareTag("CutterAttacher") == isTagentered)
+		if (!isCutterAttach && other.gameObject.CompareTag("CutterAttacher") == true)
 		{
 			CutterButton.SetActive(false);
 			close.SetActive(false);
 			open.SetActive(false);
 
-			if (gController.SelectedLevelInfo.doesCultivates == isTagentered)
+			if (gController.SelectedLevelInfo.doesCultivates == true)
 				statusControll.SetActive(false);
 		}
 	}

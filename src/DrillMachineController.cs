@@ -26,8 +26,6 @@ public class DrillMachineController : MonoBehaviour {
 	
 	public void Start () {
 		
-		bool _bool = true;
-		
 		isDrillAttach = false;
 		isDrillDown = false;
 		drillAttachBtn.SetActive(false);
@@ -40,7 +38,7 @@ public class DrillMachineController : MonoBehaviour {
 		gController.SelectedLevelInfo.EmptyCrops.SetActive(false);
 		// Only drilling levels show the empty crops and the yellow goal bar. The bar starts at
 		// zero width, with MinCropsToDrill as its target.
-		if(gController.SelectedLevelInfo.doesDrill == _bool ){
+		if(gController.SelectedLevelInfo.doesDrill == true ){
 			gController.SelectedLevelInfo.EmptyCrops.SetActive(true);
 			statusBar.GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,0,1);
 			CurrentFarmStatus = cropDrillCount;
@@ -59,23 +57,21 @@ public class DrillMachineController : MonoBehaviour {
 	}
 	
 	public void OnTriggerStay(Collider other) {
-		bool _bool = true;
-		
 		Debug.Log("OnTriggerStay");
 		// The attach button shows while the tractor's attacher is inside this trigger and the
 		// drill is not attached.
-		if(isDrillAttach == false && other.gameObject.CompareTag("TAttacher") == _bool){
+		if(isDrillAttach == false && other.gameObject.CompareTag("TAttacher") == true){
 			drillAttachBtn.SetActive(true);
 			close.SetActive(true);
 			open.SetActive(false);
 			
-			if(gController.SelectedLevelInfo.doesDrill == _bool )
+			if(gController.SelectedLevelInfo.doesDrill == true )
 				statusControll.SetActive(true);
 		}
 		
 		// A crop counts only while the drill is lowered. Destroy(other) removes just its collider,
 		// so the same crop cannot trigger again, and its first child is switched on.
-		if(other.gameObject.CompareTag("DrillCrop") == _bool && isDrillDown ){
+		if(other.gameObject.CompareTag("DrillCrop") == true && isDrillDown ){
 			DrillCrops(other.gameObject);
 			other.transform.GetChild(0).gameObject.SetActive(true);
 			Destroy(other);
@@ -88,10 +84,9 @@ public class DrillMachineController : MonoBehaviour {
 	}
 	
 	public void OnTriggerExit(Collider other) {
-		bool _bool = true;
-		if(isDrillAttach == false && other.gameObject.CompareTag("TAttacher") == _bool){
+		if(isDrillAttach == false && other.gameObject.CompareTag("TAttacher") == true){
 			drillAttachBtn.SetActive(false);
-			if(gController.SelectedLevelInfo.doesDrill == _bool )
+			if(gController.SelectedLevelInfo.doesDrill == true )
 				statusControll.SetActive(false);
 		}
 	}
@@ -186,7 +181,7 @@ public class DrillMachineController : MonoBehaviour {
 		if(CurrentFarmStatus <= MaxFarmStatus){
 			// Bar width is the done fraction; for example, 5 of 20 gives 0.25. Counts above the
 			// max leave the bar unchanged.
-			float percentage = (float)CurrentFarmStatus/(float)MaxFarmStatus;
+			float percentage = CurrentFarmStatus/MaxFarmStatus;
 			if(statusBar)
 				statusBar.transform.localScale = new Vector3(percentage, 1, 1);
 			

@@ -63,8 +63,7 @@ public class GamePlayController : MonoBehaviour
 		Debug.Log("GamePlay Level " + LevelNo);
 
 		
-		var InfoUserName = PlayerPrefs.GetString("UserName");
-		UserNameText.text =  InfoUserName +string.Empty;
+		UserNameText.text = PlayerPrefs.GetString("UserName");
 		
 		// InitValues must run before InitLevels, because it hides the pick places that InitLevels
 		// then re-enables for the selected level.
@@ -214,9 +213,9 @@ public class GamePlayController : MonoBehaviour
 		{
 
 			LevelInfo info = Levels[i];
-			if ((i != LevelNo)) 
+			if (i != LevelNo) 
 			{
-				if ((info.Field != null)) 
+				if (info.Field != null) 
 				{
 					info.Field.SetActive(false);
 				}
@@ -232,7 +231,7 @@ public class GamePlayController : MonoBehaviour
 
 		// The thresher and cutter move to the wheat positions only for storage levels that are not
 		// also cultivate-and-store.
-		if ((SelectedLevelInfo.dropWheatStorageHouse && !SelectedLevelInfo.cultivateAndStore))  
+		if (SelectedLevelInfo.dropWheatStorageHouse && !SelectedLevelInfo.cultivateAndStore)  
 		{
 			Threshor.transform.position = ThreshorPositionForWheat.position;		
 			Threshor.transform.rotation = ThreshorPositionForWheat.rotation;
@@ -257,8 +256,8 @@ public class GamePlayController : MonoBehaviour
 
 	public virtual void initPlayerPosition (GameObject player)
 	{
-		// The bool cast uses Unity's null check, so a destroyed player is skipped too.
-		if (SelectedLevelInfo != null && (bool)player)
+		// The bool test uses Unity's null check, so a destroyed player is skipped too.
+		if (SelectedLevelInfo != null && player)
 		{		
 			player.transform.position = SelectedLevelInfo.playerPosition.position;
 			player.transform.rotation = SelectedLevelInfo.playerPosition.rotation;
@@ -325,7 +324,7 @@ public class GamePlayController : MonoBehaviour
 	public virtual void ResumedClick ()
 	{	
 		GameSounds.ButtonAudioSource.Play();
-		Time.timeScale = (float) 1;
+		Time.timeScale = 1;
 		PausedController.SetActive(false);
 	}
 
@@ -335,7 +334,7 @@ public class GamePlayController : MonoBehaviour
 		loading.SetActive(true);
 		
 		GameSounds.ButtonAudioSource.Play();
-		Time.timeScale = (float) 1;	
+		Time.timeScale = 1;	
 		Application.LoadLevel("GamePlay");
 	}
 
@@ -344,7 +343,7 @@ public class GamePlayController : MonoBehaviour
 		loading.SetActive(true);
 
 		GameSounds.ButtonAudioSource.Play();
-		Time.timeScale = (float) 1;
+		Time.timeScale = 1;
 
 		LevelNo++;
 		// Clamped at 9, so Next on the last level replays it.
@@ -364,7 +363,7 @@ public class GamePlayController : MonoBehaviour
 		loading.SetActive(true);
 
 		GameSounds.ButtonAudioSource.Play();
-		Time.timeScale = (float) 1;		
+		Time.timeScale = 1;		
 		Application.LoadLevel("LevelSelection");	
 		
 		// The scene switch happens at the end of the frame, so the current scene's AdInitializer

@@ -52,11 +52,9 @@ public class StoringWheat : MonoBehaviour
 	public virtual void Start()
 	{
 		parking.SetActive(false);
-		if ((bool)stopImageObj)
+		if (stopImageObj)
 		{
-			Transform transform = stopImageObj.transform;
-			Vector3 localScale = new Vector3(parkingScale, 1f, 1f);
-			transform.localScale = localScale;
+			stopImageObj.transform.localScale = new Vector3(parkingScale, 1f, 1f);
 		}
 		storeCamera.SetActive(false);
 		Shade.SetActive(true);
@@ -80,7 +78,7 @@ public class StoringWheat : MonoBehaviour
 	public virtual void WaitForStop()
 	{
 		parkingScale += 0.01f;
-		if (!(parkingScale < 1f))
+		if (parkingScale >= 1f)
 		{
 			parkingScale = 0f;
 			parking.SetActive(false);
@@ -102,19 +100,12 @@ public class StoringWheat : MonoBehaviour
 			TralliWheatStatus.SetActive(true);
 			DriveControlls.SetActive(false);
 			CurrentWheat = pController.CurrentWheat;
-			Transform transform = TralliWheatStatus.transform;
-			Transform transform2 = pController.TralliWheatStatus.transform;
-			Vector3 localScale = transform2.localScale;
-			float x = localScale.x;
-			Vector3 val = new Vector3(x, 1f, 1f);
-			transform.localScale = val;
+			TralliWheatStatus.transform.localScale = new Vector3(pController.TralliWheatStatus.transform.localScale.x, 1f, 1f);
 		}
 		if (isVehicleStop)
 		{
 			parking.SetActive(true);
-			Transform transform3 = stopImageObj.transform;
-			Vector3 localScale2 = new Vector3(parkingScale, 1f, 1f);
-			transform3.localScale = localScale2;
+			stopImageObj.transform.localScale = new Vector3(parkingScale, 1f, 1f);
 		}
 	}
 
@@ -143,33 +134,21 @@ public class StoringWheat : MonoBehaviour
 		{
 			return;
 		}
-		float num = CurrentWheat / totalWheat;
-		if ((bool)TralliWheatStatus)
+		float percentage = CurrentWheat / totalWheat;
+		if (TralliWheatStatus)
 		{
-			Transform transform = TralliWheatStatus.transform;
-			Vector3 localScale = new Vector3(num, 1f, 1f);
-			transform.localScale = localScale;
-			float num2 = num;
-			float r = 1f;
-			if (num2 < 0.2f)
+			TralliWheatStatus.transform.localScale = new Vector3(percentage, 1f, 1f);
+			float alpha = 1f;
+			if (percentage < 0.2f)
 			{
-				r = num2 * 5;
+				alpha = percentage * 5;
 			}
-			Material material = TralliWheat.GetComponent<Renderer>().material;
-			Color color = TralliWheat.GetComponent<Renderer>().material.color;
-			float r2 = color.r;
-			Color color2 = TralliWheat.GetComponent<Renderer>().material.color;
-			float g = color2.g;
-			Color color3 = TralliWheat.GetComponent<Renderer>().material.color;
-			material.color = new Color(r2, g, color3.b, r);
-			Vector3 localScale2 = new Vector3(1f, num2, 0.7292127f);
-			TralliWheat.transform.localScale = localScale2;
-			GameObject obj = WParticl.transform.GetChild(0).gameObject;
-			GameObject obj2 = WParticl.transform.GetChild(1).gameObject;
-			obj.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(1f, 0.4392157f, 0f, r));
-			obj2.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(1f, 0.4392157f, 0f, r));
+			TralliWheat.GetComponent<Renderer>().material.color = new Color(TralliWheat.GetComponent<Renderer>().material.color.r, TralliWheat.GetComponent<Renderer>().material.color.g, TralliWheat.GetComponent<Renderer>().material.color.b, alpha);
+			TralliWheat.transform.localScale = new Vector3(1f, percentage, 0.7292127f);
+			WParticl.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(1f, 0.4392157f, 0f, alpha));
+			WParticl.transform.GetChild(1).gameObject.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(1f, 0.4392157f, 0f, alpha));
 		}
-		if (!(CurrentWheat <= 0f))
+		if (CurrentWheat > 0f)
 		{
 			return;
 		}

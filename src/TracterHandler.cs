@@ -18,7 +18,7 @@ public class TracterHandler : MonoBehaviour
 
     public virtual void FuelComsumption()
     {
-        if (!(Fuel <= 0f))
+        if (Fuel > 0f)
         {
             Fuel -= 0.5f;
         }

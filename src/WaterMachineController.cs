@@ -48,7 +48,6 @@ public class WaterMachineController : MonoBehaviour
 
     public virtual void Start()
     {
-        bool flag = true;
         isWaterAttach = false;
         isWaterShowerOn = false;
         waterAttachBtn.SetActive(false);
@@ -58,17 +57,13 @@ public class WaterMachineController : MonoBehaviour
         WaterShower.SetActive(false);
         statusControll.SetActive(false);
         gController.SelectedLevelInfo.MudGreenCrops.SetActive(false);
-        if (gController.SelectedLevelInfo.doesWater == flag)
+        if (gController.SelectedLevelInfo.doesWater == true)
         {
             gController.SelectedLevelInfo.MudGreenCrops.SetActive(true);
-            Image component = statusBar.GetComponent<Image>();
-            Color color = new Color(0f, 0.1f, 1f, 1f);
-            component.color = color;
+            statusBar.GetComponent<Image>().color = new Color(0f, 0.1f, 1f, 1f);
             CurrentFarmStatus = cropWaterCount;
             MaxFarmStatus = gController.SelectedLevelInfo.MinCropsToWater;
-            Transform transform = statusBar.transform;
-            Vector3 localScale = new Vector3(0f, 1f, 1f);
-            transform.localScale = localScale;
+            statusBar.transform.localScale = new Vector3(0f, 1f, 1f);
         }
         WaterConnector.SetActive(false);
         WaterMachine.GetComponent<Rigidbody>().isKinematic = false;
@@ -78,19 +73,18 @@ public class WaterMachineController : MonoBehaviour
 
     public virtual void OnTriggerStay(Collider other)
     {
-        bool flag = true;
         Debug.Log("OnTriggerStay");
-        if (!isWaterAttach && other.gameObject.CompareTag("TAttacher") == flag)
+        if (!isWaterAttach && other.gameObject.CompareTag("TAttacher") == true)
         {
             waterAttachBtn.SetActive(true);
             close.SetActive(true);
             open.SetActive(false);
-            if (gController.SelectedLevelInfo.doesWater == flag)
+            if (gController.SelectedLevelInfo.doesWater == true)
             {
                 statusControll.SetActive(true);
             }
         }
-        if (other.gameObject.CompareTag("WaterCrop") == flag && isWaterShowerOn)
+        if (other.gameObject.CompareTag("WaterCrop") == true && isWaterShowerOn)
         {
             WateringCrops(other.gameObject);
             Destroy(other);
@@ -99,26 +93,21 @@ public class WaterMachineController : MonoBehaviour
 
     public virtual void WateringCrops(GameObject wCrop)
     {
-        GameObject gameObject = wCrop.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
-        gameObject.GetComponent<Renderer>().material = WaterMaterial;
-        GameObject gameObject2 = wCrop.transform.GetChild(0).gameObject.transform.GetChild(1).gameObject;
-        gameObject2.GetComponent<Renderer>().material = WaterMaterial;
-        GameObject gameObject3 = wCrop.transform.GetChild(0).gameObject.transform.GetChild(2).gameObject;
-        gameObject3.GetComponent<Renderer>().material = WaterMaterial;
-        GameObject gameObject4 = wCrop.transform.GetChild(0).gameObject.transform.GetChild(3).gameObject;
-        gameObject4.GetComponent<Renderer>().material = WaterMaterial;
+        wCrop.transform.GetChild(0).GetChild(0).gameObject.GetComponent<Renderer>().material = WaterMaterial;
+        wCrop.transform.GetChild(0).GetChild(1).gameObject.GetComponent<Renderer>().material = WaterMaterial;
+        wCrop.transform.GetChild(0).GetChild(2).gameObject.GetComponent<Renderer>().material = WaterMaterial;
+        wCrop.transform.GetChild(0).GetChild(3).gameObject.GetComponent<Renderer>().material = WaterMaterial;
         WaterCropStatus();
     }
 
     public virtual void OnTriggerExit(Collider other)
     {
-        bool flag = true;
-        if (!isWaterAttach && other.gameObject.CompareTag("TAttacher") == flag)
+        if (!isWaterAttach && other.gameObject.CompareTag("TAttacher") == true)
         {
             waterAttachBtn.SetActive(false);
             close.SetActive(false);
             open.SetActive(false);
-            if (gController.SelectedLevelInfo.doesWater == flag)
+            if (gController.SelectedLevelInfo.doesWater == true)
             {
                 statusControll.SetActive(false);
             }
@@ -202,22 +191,18 @@ public class WaterMachineController : MonoBehaviour
     public virtual void FarmStatus()
     {
         Debug.Log("CropsCultivated " + CurrentFarmStatus + " MaxFarmStatus " + MaxFarmStatus);
-        if (!(CurrentFarmStatus > MaxFarmStatus))
+        if (CurrentFarmStatus <= MaxFarmStatus)
         {
-            float num = CurrentFarmStatus / MaxFarmStatus;
-            if ((bool)statusBar)
+            float percentage = CurrentFarmStatus / MaxFarmStatus;
+            if (statusBar)
             {
-                Transform transform = statusBar.transform;
-                Vector3 localScale = new Vector3(num, 1f, 1f);
-                transform.localScale = localScale;
+                statusBar.transform.localScale = new Vector3(percentage, 1f, 1f);
             }
-            if (!(CurrentFarmStatus < MaxFarmStatus))
+            if (CurrentFarmStatus >= MaxFarmStatus)
             {
-                Transform transform2 = statusBar.transform;
-                Vector3 localScale2 = new Vector3(1f, 1f, 1f);
-                transform2.localScale = localScale2;
+                statusBar.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            Debug.Log("percentage " + num);
+            Debug.Log("percentage " + percentage);
         }
     }
 }

@@ -25,9 +25,7 @@ public class WheatBagController : MonoBehaviour
     public virtual void Start()
     {
         parking.SetActive(false);
-        Transform transform = stopImageObj.transform;
-        Vector3 localScale = new Vector3(parkingScale, 1f, 1f);
-        transform.localScale = localScale;
+        stopImageObj.transform.localScale = new Vector3(parkingScale, 1f, 1f);
     }
 
     public virtual void OnTriggerEnter(Collider other)
@@ -43,7 +41,7 @@ public class WheatBagController : MonoBehaviour
     public virtual void WaitForStop()
     {
         parkingScale += 0.01f;
-        if (!(parkingScale < 1f))
+        if (parkingScale >= 1f)
         {
             parkingScale = 0f;
             parking.SetActive(false);
@@ -64,9 +62,7 @@ public class WheatBagController : MonoBehaviour
         if (isVehicleStop)
         {
             parking.SetActive(true);
-            Transform transform = stopImageObj.transform;
-            Vector3 localScale = new Vector3(parkingScale, 1f, 1f);
-            transform.localScale = localScale;
+            stopImageObj.transform.localScale = new Vector3(parkingScale, 1f, 1f);
         }
     }
 
