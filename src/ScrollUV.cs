@@ -5,15 +5,9 @@ using UnityEngine;
 [System.Serializable]
 public class ScrollUV : MonoBehaviour
 {
-	public float scrollSpeed_X;
-	public float scrollSpeed_Y;
+	public float scrollSpeed_X = 0.5f;
+	public float scrollSpeed_Y = 0.5f;
 	
-	public ScrollUV ()
-	{
-		scrollSpeed_X=0.5f;
-		scrollSpeed_Y=0.5f;
-	}
-
 	void Update()
 	{
 		float v = Time.time * scrollSpeed_X;

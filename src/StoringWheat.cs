@@ -30,7 +30,7 @@ public class StoringWheat : MonoBehaviour
 
 	public GameObject WParticl;
 
-	public float totalWheat;
+	public float totalWheat = 100f;
 
 	public float CurrentWheat;
 
@@ -43,11 +43,6 @@ public class StoringWheat : MonoBehaviour
 	public GameObject DriveControlls;
 
 	public PipeController pController;
-
-	public StoringWheat()
-    {
-		totalWheat = 100f;
-	}
 
 	public virtual void Start()
 	{

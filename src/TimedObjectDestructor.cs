@@ -4,14 +4,9 @@ using UnityEngine;
 [Serializable]
 public class TimedObjectDestructor : MonoBehaviour
 {
-    public float timeOut;
+    public float timeOut = 1f;
 
     public bool detachChildren;
-
-    public TimedObjectDestructor()
-    {
-        timeOut = 1f;
-    }
 
     public virtual void Awake()
     {

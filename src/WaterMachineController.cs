@@ -33,18 +33,13 @@ public class WaterMachineController : MonoBehaviour
 
     public int CurrentFarmStatus;
 
-    public float MaxFarmStatus;
+    public float MaxFarmStatus = 100f;
 
     public GameObject statusBar;
 
     public GameObject statusControll;
 
     public int cropWaterCount;
-
-    public WaterMachineController()
-    {
-        MaxFarmStatus = 100f;
-    }
 
     public virtual void Start()
     {

@@ -18,10 +18,6 @@ public class WheatBagController : MonoBehaviour
 
     public Transform TralliPos;
 
-    public WheatBagController()
-    {
-    }
-
     public virtual void Start()
     {
         parking.SetActive(false);

@@ -8,10 +8,6 @@ public class WheelColliderSync : MonoBehaviour
 
     public GameObject TyreWheelColliderGameObject;
 
-    public WheelColliderSync()
-    {
-    }
-
     public virtual void Start()
     {
         TyreWheelCollider = (WheelCollider)TyreWheelColliderGameObject.GetComponent(typeof(WheelCollider));
