@@ -122,7 +122,7 @@ public class HullMachineController : MonoBehaviour
             if (!HullAttacher.GetComponent<Animation>().IsPlaying("HullDownAnim") && !HullAttacher.GetComponent<Animation>().IsPlaying("HullUpAnim"))
             {
                 HullAttacher.GetComponent<Animation>().Play("HullDownAnim");
-                Invoke("DownCutter", 0.8f);
+                Invoke("DownHull", 0.8f);
             }
         }
         else
@@ -134,7 +134,7 @@ public class HullMachineController : MonoBehaviour
             }
         }
     }
-    public virtual void DownCutter()
+    public virtual void DownHull()
     {
         isHullDown = true;
     }

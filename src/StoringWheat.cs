@@ -159,11 +159,11 @@ public class StoringWheat : MonoBehaviour
 		TralliBackSide.GetComponent<Animation>().Play("TralliAnimDown");
 		TralliWheatStatusBg.SetActive(false);
 		gController.ObjectiveText.text = "Congratulations . . . Level Upgraded ";
-		Invoke("Reset", TralliBackSide.GetComponent<Animation>().clip.length + 1.5f);
+		Invoke("StoreGameCompleted", TralliBackSide.GetComponent<Animation>().clip.length + 1.5f);
 		Debug.Log("anim length " + (TralliBackSide.GetComponent<Animation>().clip.length + 0.5f));
 	}
 
-	public virtual void Reset()
+	public virtual void StoreGameCompleted()
 	{
 		gController.ShowGameComplete();
 	}

@@ -163,8 +163,8 @@ public class TruckGamePlay : MonoBehaviour
 	
 	public virtual void  initTruckAssets (){
 		GameObject sTruck=SelectedTruck.transform.GetChild (0).gameObject;
-		int index=sTruck.transform.GetChildCount ();
-		for (int i=0; i<index; i++) 
+		int childCount=sTruck.transform.GetChildCount ();
+		for (int i=0; i<childCount; i++) 
 		{
 			if(i==SelectedLevelInfo.selectedAssetsIndex)
 			{
@@ -319,8 +319,7 @@ public class TruckGamePlay : MonoBehaviour
 		GameObject.Find ("AdInitializer").SendMessage ("ShowGameCompleteScreenAddNonStatic");
 		
 		lockFrom=PlayerPrefs.GetInt("lockFrom");
-		int selctedlvl=LevelNo;
-		if(lockFrom<=selctedlvl && selctedlvl < 10)
+		if(lockFrom<=LevelNo && LevelNo < 10)
 		{
 			lockFrom=lockFrom+1;
 			PlayerPrefs.SetInt("lockFrom",lockFrom);
